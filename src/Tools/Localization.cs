@@ -58,6 +58,11 @@ namespace BA.Tools
                 {Enums.LOCALIZATION_KEY.CANCEL, "Cancel"},
                 {Enums.LOCALIZATION_KEY.NO, "No"},
                 {Enums.LOCALIZATION_KEY.YES, "Yes"},
+                {Enums.LOCALIZATION_KEY.BTN_INSTALL, "Install"},
+                {Enums.LOCALIZATION_KEY.BTN_UPDATE, "Update"},
+                {Enums.LOCALIZATION_KEY.UPDATE, "Update"},
+                {Enums.LOCALIZATION_KEY.DOWNLOAD_PROCESS_MESSAGE, "Lanmeza will be downloaded and installed on your computer."},
+                {Enums.LOCALIZATION_KEY.UPDATE_PROCESS_MESSAGE, "Lanmeza will be updated to the latest version."},
                 {Enums.LOCALIZATION_KEY.CONTINUE,  "Continue"}
             };
 

@@ -1,7 +1,8 @@
 using System.Windows;
 using BA.Commands;
 using BA.Tools;
-using BA.Tools.Enums;
+using static BA.Tools.Enums;
+using Localization = BA.Tools.Localization;
 
 namespace BA.ViewModels
 {

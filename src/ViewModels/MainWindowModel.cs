@@ -9,9 +9,8 @@ using System.Reflection;
 using System.Threading.Tasks;
 using System.Timers;
 using System.Windows.Shell;
-using BA.Properties;
 using BA.Tools;
-using BA.Tools.Enums;
+using static BA.Tools.Enums;
 using BA.Views;
 using WixToolset.BootstrapperApplicationApi;
 
@@ -1491,7 +1490,7 @@ namespace BA.ViewModels
                     {
                         continue;
                     }
-                    if (p.Id == wp.Key)
+                    if (wp.Key == -1 || p.Id == wp.Key)
                     {
                         try
                         {

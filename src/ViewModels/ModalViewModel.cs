@@ -2,13 +2,14 @@ using System;
 using System.Collections.Generic;
 using BA.Commands;
 using BA.Tools;
-using BA.Tools.Enums;
+using static BA.Tools.Enums;
 using System.Windows;
 using System.Threading.Tasks;
 using System.Windows.Shell;
 using System.Windows.Threading;
 using WixToolset.BootstrapperApplicationApi;
 using LOCALIZATION_KEY = BA.Tools.Enums.LOCALIZATION_KEY;
+using Localization = BA.Tools.Localization;
 
 namespace BA.ViewModels
 {

@@ -2,7 +2,8 @@ using System.Windows;
 using System.Windows.Input;
 using BA.Commands;
 using BA.Tools;
-using BA.Tools.Enums;
+using static BA.Tools.Enums;
+using Localization = BA.Tools.Localization;
 
 namespace BA.ViewModels
 {
