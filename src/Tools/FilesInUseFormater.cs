@@ -41,13 +41,14 @@ namespace BA.Tools
                 else                                   // unknown format
                 {
                     // The pid is the first run of digits in each odd-indexed entry, e.g. "Process
-                    // 1234" gives 1234. An entry with no digits maps to -1.
+                    // 1234" gives 1234. An entry with no digits maps to -1. A repeated pid keeps the
+                    // last name.
                     for (int i = 1; i < files.Count; i += 2)
                     {
                         if (int.TryParse(Regex.Match(files[i], @"\d+").Value, out pid))
-                            processList.Add(pid, files[i - 1]);
+                            processList[pid] = files[i - 1];
                         else
-                            processList.Add(-1, files[i - 1]);
+                            processList[-1] = files[i - 1];
                     }
                 }
             }

@@ -89,18 +89,18 @@ namespace BA.Tools
 
             var url =
                 new Uri($"/EvvaTra;Component/Resources/Translations/main_{currentLocale}.ts", UriKind.Relative);
-            var xmlStream = Application.GetResourceStream(url);
 
             try
             {
                 // The parsed document is cached per file; Uri inequality compares by value. It is
-                // reloaded only when the language changes.
+                // reloaded only when the language changes, and only then is the resource opened.
                 if (_xUri != url)
                 {
                     _xUri = url;
                     // A null resolver stops the document from fetching external DTDs or entities.
                     _xDoc = new XmlDocument { XmlResolver = null };
-                    _xDoc.Load(xmlStream.Stream);
+                    using (var xmlStream = Application.GetResourceStream(url).Stream)
+                        _xDoc.Load(xmlStream);
                 }
 
                 // Scans every message in every context, and the first exact source match wins.

@@ -152,7 +152,7 @@ namespace BA.Tools
                         commandLines.TryGetValue(pid, out commandLine);
                         commandLine = Mask(commandLine, userProfile);
                         snapshot.Details.Add("msiexec pid=" + pid + " session=" + session + " cmd=" + (commandLine ?? "(no access)"));
-                        if (session == ourSession)
+                        if (session == ourSession && (commandLine == null || !ServiceSwitch.IsMatch(commandLine)))
                             noProcessInOurSession = false;
 
                         // Processes started with /V are the service itself. Only client command

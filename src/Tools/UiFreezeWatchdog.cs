@@ -32,8 +32,10 @@ namespace BA.Tools
                 return;
             }
 
-            // Resets the liveness time so the time before Start never counts as a freeze.
+            // Resets the liveness time so the time before Start never counts as a freeze, and the
+            // stop signal so a Start after Stop runs again.
             Interlocked.Exchange(ref _lastAliveMs, _clock.ElapsedMilliseconds);
+            _stopEvent.Reset();
             _thread = new Thread(Loop) { IsBackground = true, Name = "EvvaTra.UiFreezeWatchdog" };
             _thread.Start();
         }

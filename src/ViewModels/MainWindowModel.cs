@@ -936,10 +936,12 @@ namespace BA.ViewModels
             EvvaTra.TrackDebug(System.Reflection.MethodBase.GetCurrentMethod().Name + " status = " + args.Status + " result = " + args.HResult);
             if (!Hresult.Succeeded(args.Status))
             {
-                // Plan failures are recorded for the report. State is left as it is, and no apply
-                // follows.
+                // Plan failures are recorded for the report and end on the final page, as detect
+                // failures do. No apply follows.
+                State = BA_STATE.BA_STATE_FAILED;
                 InstallFailureContext.RecordFailure("plan", null, args.Status);
                 _preApplyFailureStatus = args.Status;
+                SelectedViewModel = new FinalPageViewModel(this, args.Status.ToString());
             }
             if (Hresult.Succeeded(args.Status))
             {
@@ -1164,9 +1166,9 @@ namespace BA.ViewModels
                 // The dialog uses the engine's UI hint, and the user's choice becomes the result.
                 result = ViewModels.ModalViewModel.ShowModalSync(Localization.GetString(LOCALIZATION_KEY.FAILED_CAPTION), _errorMessage, args.UIHint, this);
             }
-            // Retry and Ignore clear the message. IsApplyFailed then judges the attempt by the
-            // apply status alone.
-            if ((result == Result.Retry) || (result == Result.Ignore))
+            // Retry, TryAgain and Ignore clear the message. IsApplyFailed then judges the attempt by
+            // the apply status alone.
+            if ((result == Result.Retry) || (result == Result.TryAgain) || (result == Result.Ignore))
             {
                 if (result == Result.Ignore)
                 {

@@ -197,7 +197,7 @@ namespace BA.ViewModels
                     middleButtonText = Localization.GetString(LOCALIZATION_KEY.RETRY);
                     rightButtonText = Localization.GetString(LOCALIZATION_KEY.CONTINUE);
                     leftResult = Result.Cancel;
-                    middleResult = Result.Retry;
+                    middleResult = Result.TryAgain;
                     rightResult = Result.Continue;
                     break;
                 // Layout values 7 and above have no mapping, so no prompt is shown.

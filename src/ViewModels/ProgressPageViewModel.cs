@@ -26,9 +26,9 @@ namespace BA.ViewModels
 
         private void OnExecuteProgress(object sender, ExecuteProgressEventArgs args)
         {
-            // Execute progress fills the remaining 70%. For example 50% executed gives 30 + 0.5 *
-            // 70 = 65.
-            var value = WIXCACHE_PERCENTAGE + (double)args.ProgressPercentage / 100 * 70;
+            // Overall execute progress, across all packages, fills the remaining 70%. For example
+            // 50% executed gives 30 + 0.5 * 70 = 65.
+            var value = WIXCACHE_PERCENTAGE + (double)args.OverallPercentage / 100 * 70;
             value = Math.Min(value, 100);
             // Progress is kept from going backwards when several packages report progress.
             ProgressHandler.Instance.Progress = Math.Max((int)value, ProgressHandler.Instance.Progress);

@@ -130,6 +130,7 @@ namespace WixToolset.BootstrapperApplicationApi
     public class ExecuteProgressEventArgs : CancellableHResultEventArgs
     {
         public int ProgressPercentage { get; set; }
+        public int OverallPercentage { get; set; }
     }
 
     public class ExecuteMsiMessageEventArgs : HResultEventArgs

@@ -139,7 +139,7 @@ namespace WixToolset.BootstrapperApplicationApi
                             Step(new ExecutePackageBeginEventArgs { PackageId = packageId, ShouldExecute = true });
                             for (var progress = 0; progress <= 100; progress += 10)
                             {
-                                Step(new ExecuteProgressEventArgs { ProgressPercentage = progress });
+                                Step(new ExecuteProgressEventArgs { ProgressPercentage = progress, OverallPercentage = progress });
                             }
                         }
                         while (_application.Raise(new ExecutePackageCompleteEventArgs { PackageId = packageId }).Action == BOOTSTRAPPER_EXECUTEPACKAGECOMPLETE_ACTION.Retry);

@@ -10,6 +10,7 @@ namespace EvvaTra.Tests
         [InlineData(new[] { "12", "a.exe", "34", "b.exe" }, "12=a.exe;34=b.exe")]
         [InlineData(new[] { "a.exe", "12", "b.exe", "34" }, "12=a.exe;34=b.exe")]
         [InlineData(new[] { "a.exe", "Process 12 (a)", "b.exe", "no id" }, "-1=b.exe;12=a.exe")]
+        [InlineData(new[] { "a.exe", "no id", "b.exe", "none", "c.exe", "Process 7", "d.exe", "Process 7" }, "-1=b.exe;7=d.exe")]
         [InlineData(new string[0], "")]
         public void MapsPidsToFilesInEachLayout(string[] files, string expected)
         {
