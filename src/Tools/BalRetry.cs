@@ -126,7 +126,7 @@ namespace BA.Tools
                 }
                 else if (Enums.BALRETRY_TYPE.EXECUTE == retryType)
                 {
-                    if (-2147023295 == error)
+                    if (Hresult.ERROR_INSTALL_SERVICE_FAILURE == error)
                     {
                         result = WixToolset.BootstrapperApplicationApi.Result.Retry;
                     }
@@ -141,7 +141,7 @@ namespace BA.Tools
                             result = WixToolset.BootstrapperApplicationApi.Result.Retry;
                         }
                     }
-                    else if (-2147023278 == error)
+                    else if (Hresult.ERROR_INSTALL_ALREADY_RUNNING == error)
                     {
                         result = WixToolset.BootstrapperApplicationApi.Result.Retry;
                     }

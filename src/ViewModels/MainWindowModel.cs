@@ -1242,7 +1242,7 @@ namespace BA.ViewModels
             if (args.Restart != ApplyRestart.RestartInitiated && !_isRollBack && !CheckCanceled)
             {
                 // Winodws installer is busy with another install operation - wait and then retry the package
-                if (args.Status == unchecked((int)0x80070652)) // ERROR_INSTALL_ALREADY_RUNNING
+                if (args.Status == Hresult.ERROR_INSTALL_ALREADY_RUNNING)
                 {
                     shouldRetry = WaitForOtherMsiInstall(args.PackageId);
                 }
@@ -1250,7 +1250,7 @@ namespace BA.ViewModels
                 {
                     // The package is retried only for ERROR_INSTALL_SERVICE_FAILURE and only when
                     // the retry helper also says Retry. Other codes just end the retry record.
-                    shouldRetry = BalRetry.BalRetryEndPackage(BALRETRY_TYPE.EXECUTE, args.PackageId, "", args.Status) == Result.Retry && args.Status == unchecked((int)0x80070641); // ERROR_INSTALL_SERVICE_FAILURE
+                    shouldRetry = BalRetry.BalRetryEndPackage(BALRETRY_TYPE.EXECUTE, args.PackageId, "", args.Status) == Result.Retry && args.Status == Hresult.ERROR_INSTALL_SERVICE_FAILURE;
                     if (shouldRetry)
                     {
                         EvvaTra.TrackDebug($"Windows Installer service failure, retrying package {args.PackageId}.");
@@ -1376,7 +1376,7 @@ namespace BA.ViewModels
                 {
                     switch (args.Status)
                     {
-                        case unchecked((int)0x80070652): // ERROR_INSTALL_ALREADY_RUNNING
+                        case Hresult.ERROR_INSTALL_ALREADY_RUNNING:
                             // The busy owner is looked up here only when no earlier wait recorded
                             // it.
                             if (InstallFailureContext.Snapshot().MsiBusyBy == null)
@@ -1385,9 +1385,9 @@ namespace BA.ViewModels
                             }
                             _errorMessage = new Win32Exception(args.Status).Message;
                             break;
-                        case unchecked((int)0x80070070): // ERROR_DISK_FULL
-                        case unchecked((int)0x80070641): // ERROR_INSTALL_SERVICE_FAILURE
-                        case unchecked((int)0x80070659): // ERROR_INSTALL_PACKAGE_REJECTED
+                        case Hresult.ERROR_NOT_ENOUGH_SPACE:
+                        case Hresult.ERROR_INSTALL_SERVICE_FAILURE:
+                        case Hresult.ERROR_INSTALL_FORBIDEN_BY_SYSTEM_POLICY:
                             _errorMessage = new Win32Exception(args.Status).Message;
                             break;
                     }
