@@ -288,7 +288,7 @@ namespace BA.Tools
 
                         if ( diagnostics.ModulesAttachment != null )
                         {
-                            scope.AddAttachment(diagnostics.ModulesAttachment, "modules.txt", AttachmentType.Default, "text/plain");
+                            scope.AddAttachment(diagnostics.ModulesAttachment, CrashDiagnostics.ModulesAttachmentName, AttachmentType.Default, "text/plain");
                         }
                     }
 
@@ -339,7 +339,7 @@ namespace BA.Tools
                 if ( uiStack != null )
                 {
                     evt.SentryThreads = new[] { UiThreadStack.ToSentryThread(uiStack, uiThread) };
-                    evt.SetExtra("ui_thread_full_stack", uiStack.ToString());
+                    evt.SetExtra(CrashDiagnostics.UiThreadStackKey, uiStack.ToString());
                 }
 
                 SentrySdk.CaptureEvent(evt, scope => AddAttachments(scope, attachments));

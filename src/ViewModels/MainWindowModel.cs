@@ -174,7 +174,7 @@ namespace BA.ViewModels
                 if (_attemptReported
                     || (!failedBeforeApply && !IsApplyFailed())
                     || IsUserCancelled(failedBeforeApply)
-                    || context.Reason == "newer_version_installed")
+                    || context.Reason == InstallFailureReport.ReasonNewerVersion)
                 {
                     return;
                 }
@@ -465,7 +465,7 @@ namespace BA.ViewModels
                 _errorMessage = Localization.GetString(LOCALIZATION_KEY.NEWER_VERSION);
                 EvvaTra.TrackDebug("A newer version of this product is installed.");
                 InstallFailureContext.RecordFailure("plan", null, 0);
-                InstallFailureContext.RecordReason("newer_version_installed");
+                InstallFailureContext.RecordReason(InstallFailureReport.ReasonNewerVersion);
                 Mixpanel.TrackInstallationEnds("Fail", "A newer version of this product is installed.");
                 State = BA_STATE.BA_STATE_FAILED;
                 SelectedViewModel = new FinalPageViewModel(this, _errorMessage);
