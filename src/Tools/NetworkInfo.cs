@@ -17,18 +17,9 @@ namespace BA.Tools
                 request.Method = "HEAD";
                 // Timeout is in milliseconds and bounds GetResponse.
                 request.Timeout = 5000;
-                HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-
-                try
+                using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
                 {
                     return (int)response.StatusCode;
-                }
-                finally
-                {
-                    if (response != null)
-                    {
-                        ((IDisposable)response).Dispose();
-                    }
                 }
             }
             catch (WebException ex) when (ex.Response is HttpWebResponse)

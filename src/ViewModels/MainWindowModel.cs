@@ -197,7 +197,7 @@ namespace BA.ViewModels
 
                 // Both values stay null when collecting the paths throws, so the report can still
                 // go out without them.
-                var cachePaths = (IReadOnlyList<string>)null;
+                IReadOnlyList<string> cachePaths = null;
                 bool? cachePathRedirected = null;
                 try
                 {
@@ -285,7 +285,7 @@ namespace BA.ViewModels
             try
             {
                 // WMI query may hang on a broken CIM provider
-                var task = Task.Run((Func<IReadOnlyList<string>>)QueryAntivirusNames);
+                var task = Task.Run(QueryAntivirusNames);
                 // The query gets at most 5 seconds. After that an empty list is returned and the
                 // task is left running in the background.
                 return task.Wait(TimeSpan.FromSeconds(5)) ? task.Result : new List<string>();
@@ -474,7 +474,7 @@ namespace BA.ViewModels
             SelectedViewModel = new ProgressPageViewModel(this);
             // Planning runs off the UI thread. Its result arrives through OnPlanComplete, not
             // through this task.
-            Task plan = Task.Run(() =>
+            Task.Run(() =>
             { 
                 try
                 {
@@ -487,8 +487,7 @@ namespace BA.ViewModels
                     // or Install taken from the command line. A second failure is not caught here.
                     if (BootstrapperLaunchActionHandler.Action == LaunchAction.Unknown)
                     {
-                        var launchAction = EvvaTra.Command.Action == LaunchAction.Uninstall ? LaunchAction.Uninstall : LaunchAction.Install;
-                        BootstrapperLaunchActionHandler.Action = launchAction;
+                        BootstrapperLaunchActionHandler.Action = EvvaTra.Command.Action == LaunchAction.Uninstall ? LaunchAction.Uninstall : LaunchAction.Install;
                         EvvaTra.TrackDebug($"Unknown action, try to {BootstrapperLaunchActionHandler.Action}");
                         EvvaTra.BootstrapperEngine.Plan(BootstrapperLaunchActionHandler.Action);
                     }
