@@ -111,7 +111,7 @@ namespace BA.ViewModels
             {
                 lock (CancelledLocker)
                 {
-                    return !IsRolllBack && _isCancelled;
+                    return !IsRollBack && _isCancelled;
                 }
             }
             set
@@ -137,7 +137,7 @@ namespace BA.ViewModels
             }      
         }
 
-        private bool IsRolllBack => _isRollBack;
+        private bool IsRollBack => _isRollBack;
 
         public bool IsUninstalled { get; private set; }
 
@@ -1145,15 +1145,15 @@ namespace BA.ViewModels
                 1714
             };
 
-            bool isCleanUpdSuccessful = false;
+            bool isCleanUpSuccessful = false;
             // The old-version cleanup runs only for 1714 and only while the cleaner has not
             // already uninstalled, so it cannot run twice.
             if (cleanUpErrorCodes.Contains(args.ErrorCode) && !LanmezaOldVersionCleaner.Uninstalled)
             {
                 // The folders of the running bundle and of the current package are passed as
                 // folders to keep.
-                isCleanUpdSuccessful = LanmezaOldVersionCleaner.DeleteLanmeza(GetRunningCacheFolders(args.PackageId));
-                if (isCleanUpdSuccessful)
+                isCleanUpSuccessful = LanmezaOldVersionCleaner.DeleteLanmeza(GetRunningCacheFolders(args.PackageId));
+                if (isCleanUpSuccessful)
                 {
                     EvvaTra.TrackDebug(System.Reflection.MethodBase.GetCurrentMethod().Name + " Succesfully cleanUp old version");
                     // A successful cleanup retries at once. The force flag lets OnApplyComplete
@@ -1166,7 +1166,7 @@ namespace BA.ViewModels
                     EvvaTra.TrackDebug(System.Reflection.MethodBase.GetCurrentMethod().Name + " Cleanup old version failed");
                 }
             }
-            if (!isCleanUpdSuccessful)
+            if (!isCleanUpSuccessful)
             {
                 BalRetry.BalRetryErrorOccurred(args.PackageId, args.ErrorCode);
                 // An empty engine message is replaced by a generic localized one, so the final
