@@ -874,19 +874,26 @@ namespace BA.ViewModels
             }
             else
             {
-                State = BA_STATE.BA_STATE_FAILED;
                 EvvaTra.TrackDebug("Detection failed with error " + args.Status);
-                InstallFailureContext.RecordFailure("detect", null, args.Status);
-                // The status is kept so that a failure before apply can still be reported, and
-                // becomes the exit code.
-                _preApplyFailureStatus = args.Status;
-                _applyStatus = args.Status;
-                SelectedViewModel = new FinalPageViewModel(this, args.Status.ToString());
-                // A run without a window has no final page to close, so it ends here.
-                if (Display.Full != EvvaTra.Command.Display && Display.Passive != EvvaTra.Command.Display)
-                {
-                    EvvaTra.BootstrapperDispatcher.InvokeShutdown();
-                }
+                FailBeforeApply("detect", args.Status);
+            }
+        }
+
+        /// <summary>
+        /// Ends a failed detect or plan: the status is kept so that a failure before apply can still
+        /// be reported, and becomes the exit code.
+        /// </summary>
+        private void FailBeforeApply(string phase, int status)
+        {
+            State = BA_STATE.BA_STATE_FAILED;
+            InstallFailureContext.RecordFailure(phase, null, status);
+            _preApplyFailureStatus = status;
+            _applyStatus = status;
+            SelectedViewModel = new FinalPageViewModel(this, status.ToString());
+            // A run without a window has no final page to close, so it ends here.
+            if (Display.Full != EvvaTra.Command.Display && Display.Passive != EvvaTra.Command.Display)
+            {
+                EvvaTra.BootstrapperDispatcher.InvokeShutdown();
             }
         }
 
@@ -942,17 +949,8 @@ namespace BA.ViewModels
             EvvaTra.TrackDebug(System.Reflection.MethodBase.GetCurrentMethod().Name + " status = " + args.Status + " result = " + args.HResult);
             if (!Hresult.Succeeded(args.Status))
             {
-                // Plan failures are recorded for the report, become the exit code and end on the
-                // final page, or the run, as detect failures do. No apply follows.
-                State = BA_STATE.BA_STATE_FAILED;
-                InstallFailureContext.RecordFailure("plan", null, args.Status);
-                _preApplyFailureStatus = args.Status;
-                _applyStatus = args.Status;
-                SelectedViewModel = new FinalPageViewModel(this, args.Status.ToString());
-                if (Display.Full != EvvaTra.Command.Display && Display.Passive != EvvaTra.Command.Display)
-                {
-                    EvvaTra.BootstrapperDispatcher.InvokeShutdown();
-                }
+                // Plan failures end as detect failures do. No apply follows.
+                FailBeforeApply("plan", args.Status);
             }
             if (Hresult.Succeeded(args.Status))
             {
