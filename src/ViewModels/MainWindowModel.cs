@@ -699,12 +699,12 @@ namespace BA.ViewModels
 
         private void EnableCloseButton()
         {
-            Invoke(() => EnableCloseButtonEvent?.Invoke(this, new EnableCloseButtonEventArgs(false)));
+            Invoke(() => EnableCloseButtonEvent?.Invoke(this, new EnableCloseButtonEventArgs(true)));
         }
 
         private void DisableCloseButton()
         {
-            Invoke(() =>  EnableCloseButtonEvent?.Invoke(this, new EnableCloseButtonEventArgs(true)));
+            Invoke(() =>  EnableCloseButtonEvent?.Invoke(this, new EnableCloseButtonEventArgs(false)));
         }
 
         private void Invoke(Action action)
